@@ -1048,8 +1048,9 @@ namespace WorkdayTimeline
             {
                 return;
             }
-            // Cell 2 is the hidden ColAppPath column, used as the key for the lookup.
-            string path = dgvApp1.SelectedRows[0].Cells[2].Value.ToString();
+            // Cell 2 is the hidden ColAppPath column, used as the key for the lookup. Mono selects
+            // a new row before its values are set, and its path then reads as empty.
+            string path = Convert.ToString(dgvApp1.SelectedRows[0].Cells[2].Value);
             AppData appData = drawModel.GetAppData(path);
             dgvApp2.SuspendLayout();
 

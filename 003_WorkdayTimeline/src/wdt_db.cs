@@ -115,12 +115,12 @@ namespace WorkdayTimeline
         }
 
         /// <summary>
-        /// The state in effect just before time (the latest row before it), or null.
+        /// The state in effect at time (the latest row at or before it), or null.
         /// </summary>
-        private WdtRecordData SelectDataBefore(long time)
+        private WdtRecordData SelectDataAt(long time)
         {
             List<WdtRecordData> rows = SelectData("SELECT time, workName, workCategory, appPath"
-                + " FROM record WHERE time < @time ORDER BY time DESC, rowid DESC LIMIT 1",
+                + " FROM record WHERE time <= @time ORDER BY time DESC, rowid DESC LIMIT 1",
                 "@time", time);
             return rows.Count == 0 ? null : rows[0];
         }
@@ -132,19 +132,24 @@ namespace WorkdayTimeline
         public List<WdtRecordData> SelectDataEx(long start, long end, out long lastTime)
         {
             List<WdtRecordData> result = new List<WdtRecordData>();
-            WdtRecordData first = SelectDataBefore(start);
+            WdtRecordData first = SelectDataAt(start);
             if (first != null) {
                 first.time = start;
                 result.Add(first);
             }
             result.AddRange(SelectData("SELECT time, workName, workCategory, appPath FROM record"
-                + " WHERE @start <= time AND time < @end ORDER BY time, rowid",
+                + " WHERE @start < time AND time < @end ORDER BY time, rowid",
                 "@start", start, "@end", end));
+            lastTime = SelectLastTime();
+            return result;
+        }
+
+        private long SelectLastTime()
+        {
             using (SqliteCommand command = Command("SELECT time FROM last_time WHERE id = 0")) {
                 object value = command.ExecuteScalar();
-                lastTime = value == null ? 0 : Convert.ToInt64(value);
+                return value == null ? 0 : Convert.ToInt64(value);
             }
-            return result;
         }
 
         public void InsertData(long time, string workName, string workCategory, string appPath)
@@ -158,6 +163,33 @@ namespace WorkdayTimeline
         public void UpdateLastTime(long time)
         {
             Execute("INSERT OR REPLACE INTO last_time (id, time) VALUES (0, @time)", "@time", time);
+        }
+
+        /// <summary>
+        /// Records [start, end) as the task, up to the last recorded time: application paths are
+        /// kept, and the state before start and from end on stays as it was.
+        /// </summary>
+        public void UpdateWork(long start, long end, string workName, string workCategory)
+        {
+            end = Math.Min(end, SelectLastTime());
+            if (end <= start) {
+                return;
+            }
+            using (SqliteTransaction transaction = conn.BeginTransaction()) {
+                // The state in effect at end goes on from end.
+                WdtRecordData atEnd = SelectDataAt(end);
+                if (atEnd != null && atEnd.time != end) {
+                    InsertData(end, atEnd.workName, atEnd.workCategory, atEnd.appPath);
+                }
+                WdtRecordData atStart = SelectDataAt(start);
+                if (atStart == null || atStart.time != start) {
+                    InsertData(start, workName, workCategory, atStart == null ? "" : atStart.appPath);
+                }
+                Execute("UPDATE record SET workName = @workName, workCategory = @workCategory"
+                    + " WHERE @start <= time AND time < @end", "@workName", workName,
+                    "@workCategory", workCategory, "@start", start, "@end", end);
+                transaction.Commit();
+            }
         }
 
         public List<string> SelectWorkCategory(long start, long end)

@@ -194,7 +194,7 @@ namespace WorkdayTimeline
             }
             catch (Exception ex)
             {
-                MelsaLor.DialogUtil.HandleFailure("起動に失敗しました。", ex);
+                KfUtil.DialogUtil.HandleFailure("起動に失敗しました。", ex);
             }
 
             this.Hide();

@@ -205,6 +205,31 @@ namespace WorkdayTimeline
             return result;
         }
 
+        /// <summary>The tasks the recorder remembers for its window keys.</summary>
+        public Dictionary<string, string> SelectWorkKey()
+        {
+            Dictionary<string, string> result = new Dictionary<string, string>();
+            using (SqliteCommand command = Command("SELECT key, work FROM work_key"))
+            using (SqliteDataReader reader = command.ExecuteReader()) {
+                while (reader.Read()) {
+                    result[reader.GetString(0)] = reader.GetString(1);
+                }
+            }
+            return result;
+        }
+
+        public void ReplaceWorkKey(string key, string work, long time)
+        {
+            Execute("INSERT OR REPLACE INTO work_key (key, work, time) VALUES (@key, @work, @time)",
+                "@key", key, "@work", work, "@time", time);
+        }
+
+        /// <summary>Forgets what was remembered before time.</summary>
+        public void DeleteWorkKey(long time)
+        {
+            Execute("DELETE FROM work_key WHERE time < @time", "@time", time);
+        }
+
         public List<WdtRecordMemo> SelectMemo(long start, long end)
         {
             List<WdtRecordMemo> result = new List<WdtRecordMemo>();

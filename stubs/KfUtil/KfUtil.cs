@@ -37,7 +37,6 @@ namespace KfUtil
 
         private static void Show(string message, Exception e, string caption, MessageBoxIcon icon)
         {
-            Console.Error.WriteLine(e);
             string text = message == "" ? e.Message : message + "\n" + e.Message;
             MessageBox.Show(text, caption, MessageBoxButtons.OK, icon);
         }

@@ -242,7 +242,7 @@ namespace WorkdayTimeline.Tests
             Process xterm = Process.Start("xterm", "-T wdt-test-window");
             try {
                 string window = "";
-                for (int i = 0; i < 50 && window == ""; i++) {
+                for (int i = 0; i < 150 && window == ""; i++) {
                     Thread.Sleep(100);
                     window = Run("xdotool", "search --name wdt-test-window").Trim();
                 }

@@ -27,7 +27,6 @@ namespace WorkdayTimeline
         private WdtSetting setting;
         private List<string> queryKeyList;
         private WdtDb db;
-        private Thread thread;
         private WdtModelValue model = new WdtModelValue();
         private string recorded;
         private bool fixedWork;
@@ -57,7 +56,7 @@ namespace WorkdayTimeline
                 OnError(e);
                 return;
             }
-            thread = new Thread(Run);
+            Thread thread = new Thread(Run);
             thread.IsBackground = true;
             thread.Start();
         }

@@ -56,10 +56,19 @@ namespace NPlot.Windows
                 return;
             }
             if (XAxis1 == null) {
-                XAxis1 = new DateTimeAxis(Min(xs, (DateTime)xs[0]), Max(xs, (DateTime)xs[0]));
+                DateTime min = DateTime.MaxValue, max = DateTime.MinValue;
+                foreach (DateTime x in xs) {
+                    if (x < min) min = x;
+                    if (x > max) max = x;
+                }
+                XAxis1 = new DateTimeAxis(min, max);
             }
             if (YAxis1 == null) {
-                YAxis1 = new Axis { WorldMin = 0, WorldMax = Math.Max(1, Max(ys, 0.0)) };
+                double max = 1;
+                foreach (object y in ys) {
+                    max = Math.Max(max, Convert.ToDouble(y));
+                }
+                YAxis1 = new Axis { WorldMin = 0, WorldMax = max };
             }
         }
 
@@ -74,23 +83,6 @@ namespace NPlot.Windows
             PointPlot point = drawable as PointPlot;
             xs = line != null ? line.AbscissaData : point.AbscissaData;
             ys = line != null ? line.DataSource : point.DataSource;
-        }
-
-        private static T Min<T>(IList list, T first) where T : IComparable
-        {
-            foreach (object o in list) {
-                if (((T)o).CompareTo(first) < 0) first = (T)o;
-            }
-            return first;
-        }
-
-        private static T Max<T>(IList list, T first) where T : IComparable
-        {
-            foreach (object o in list) {
-                T value = (T)Convert.ChangeType(o, typeof(T));
-                if (value.CompareTo(first) > 0) first = value;
-            }
-            return first;
         }
 
         private static PointPairList ToPoints(IList xs, IList ys)

@@ -4,7 +4,7 @@ set -e
 cd "$(dirname "$0")"
 mkdir -p bin
 gcc -shared -fPIC -O2 -DKERNEL32 -o bin/libKERNEL32.so stubs/win32/win32.c
-gcc -shared -fPIC -O2 -o bin/libuser32.so stubs/win32/win32.c -lX11 -lXss
+gcc -shared -fPIC -O2 -o bin/libuser32.so stubs/win32/win32.c -lX11 -lXss -lXRes
 dotnet build WorkdayTimeline.slnx -nologo -v q
 xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     bin/tests.dll -noshadow -noappdomain | tee bin/test.log

@@ -138,6 +138,20 @@ namespace WorkdayTimeline.Tests
         }
 
         [Fact]
+        public void ChangedSettingGoesOnAsSaved()
+        {
+            handler.Open();
+            handler.Update(Window(1, "A"), 0);
+            WdtSetting setting = handler.GetSetting();
+            setting.SetWorkList(new List<Pair<string, string>> {
+                new Pair<string, string>("design", "unlisted"),
+            }, new List<string> { "work" });
+            handler.ChangeSetting(setting);
+            handler.SetWork("design");
+            Assert.Equal("", Rows()[1].workCategory);
+        }
+
+        [Fact]
         public void UrlQueryKeepsOnlyListedKeys()
         {
             List<string> keys = new List<string> { "q", "p", "MT", "wd", "search" };
@@ -239,13 +253,10 @@ namespace WorkdayTimeline.Tests
         [Fact]
         public void ForegroundWindowIsReadThroughTheStandIn()
         {
+            handler.Open();
             Process xterm = Process.Start("xterm", "-T wdt-test-window");
             try {
-                string window = "";
-                for (int i = 0; i < 150 && window == ""; i++) {
-                    Thread.Sleep(100);
-                    window = Run("xdotool", "search --name wdt-test-window").Trim();
-                }
+                string window = FindWindow("wdt-test-window");
                 Run("xdotool", "windowfocus --sync " + window);
                 WindowInfo info = WindowReader.ReadForeground();
                 Assert.Equal("wdt-test-window", info.title);
@@ -256,9 +267,40 @@ namespace WorkdayTimeline.Tests
                 Run("xprop", "-id " + window + " -f WWW_URL 8s -set WWW_URL http://example.com/a?q=1");
                 Assert.Equal("http://example.com/a?q=1", WindowReader.ReadForeground().url);
                 Assert.True(WindowReader.GetIdleSeconds() >= 0);
+
+                // The root window with the focus is no window; the first poll hands on the model.
+                string root = Run("xdotool", "search --maxdepth 0 --name \"\"").Trim();
+                Run("xdotool", "windowfocus --sync " + root);
+                Assert.Null(WindowReader.ReadForeground());
+                handler.Update(null, 0);
+                Assert.Equal("", Assert.Single(changes).appPath);
+                handler.Update(info, 0);
+
+                // A window of the recorder's own process (known through X-Resource) is passed over.
+                using (Form own = new Form()) {
+                    own.Text = "wdt-own-window";
+                    own.Show();
+                    Run("xdotool", "windowfocus --sync " + FindWindow("wdt-own-window"));
+                    info = WindowReader.ReadForeground();
+                    Assert.Equal(Process.GetCurrentProcess().Id, info.processId);
+                    handler.Update(info, 0);
+                    Assert.Equal(2, changes.Count);
+                }
+                Assert.Equal(new[] { "", "/usr/bin/xterm" }, Rows().ConvertAll(r => r.appPath));
             } finally {
                 xterm.Kill();
             }
+        }
+
+        private static string FindWindow(string title)
+        {
+            string window = "";
+            for (int i = 0; i < 150 && window == ""; i++) {
+                Application.DoEvents();
+                Thread.Sleep(100);
+                window = Run("xdotool", "search --name " + title).Trim();
+            }
+            return window;
         }
 
         private static string Run(string file, string arguments)

@@ -631,6 +631,9 @@ namespace WorkdayTimeline
             {
                 if (components != null)
                     components.Dispose();
+                // Mono's NotifyIcon does not join components: left to its finalizer, the tray icon
+                // keeps the process from ending.
+                trayIcon.Dispose();
             }
             base.Dispose(disposing);
         }

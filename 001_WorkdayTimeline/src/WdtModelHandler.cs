@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -21,6 +22,7 @@ namespace WorkdayTimeline
         internal event Action<WdtSetting> settingChangeHandler;
 
         private readonly object sync = new object();
+        private readonly int ownProcessId = Process.GetCurrentProcess().Id;
         private readonly HashSet<IntPtr> seenHandles = new HashSet<IntPtr>();
         private readonly Dictionary<IntPtr, int> handle2TimeDeactive = new Dictionary<IntPtr, int>();
         private readonly Dictionary<string, string> key2Work = new Dictionary<string, string>();
@@ -33,6 +35,7 @@ namespace WorkdayTimeline
         private string fixedCategory;
         private bool pause;
         private bool idle;
+        private bool polled;
         private bool disposed;
 
         internal static WdtModelHandler GetInstance()
@@ -94,7 +97,7 @@ namespace WorkdayTimeline
                     return;
                 }
                 // The recorder's own windows are passed over: the last other window stays current.
-                bool windowChanged = info != null && Control.FromHandle(info.handle) == null
+                bool windowChanged = info != null && info.processId != ownProcessId
                     && (info.handle != model.handle || info.title != model.title
                         || CutUrl(info.url) != model.url);
                 if (windowChanged) {
@@ -105,9 +108,11 @@ namespace WorkdayTimeline
                 bool idleChanged = nowIdle != idle;
                 idle = nowIdle;
                 SetActive();
-                if (windowChanged || idleChanged) {
+                // The first poll hands the views the model even where no other window came forward.
+                if (windowChanged || idleChanged || !polled) {
                     changed = model.Copy();
                 }
+                polled = true;
                 model.newHandle = false;
                 Record();
                 db.UpdateLastTime(DateTime.Now.Ticks);
@@ -232,6 +237,8 @@ namespace WorkdayTimeline
         internal void ChangeSetting(WdtSetting setting)
         {
             WdtSettingManager.SaveSetting(setting);
+            // Goes on with the setting as saved: a category not in the list is "" there.
+            setting = WdtSettingManager.GetSetting(true);
             lock (sync) {
                 this.setting = new WdtSetting(setting);
             }

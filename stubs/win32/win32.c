@@ -2,9 +2,9 @@
  * Stand-in for the Windows API on X11: the few kernel32 and user32 calls that Workday Timeline
  * makes, built into libKERNEL32.so and libuser32.so, the names Mono resolves for its DllImports.
  * kernel32: the INI file reading of GetPrivateProfileString / GetPrivateProfileInt.
- * user32: the focused top-level X window, its title and process, the idle time from the X
- * screen saver extension, and a plain browser stand-in for the DDE WWW_GetWindowInfo request
- * (a window's URL is its string property WWW_URL).
+ * user32: the application's X window with the focus, its title and process (_NET_WM_PID or the
+ * X-Resource extension), the idle time from the X screen saver extension, and a plain browser
+ * stand-in for the DDE WWW_GetWindowInfo request (a window's URL is its string property WWW_URL).
  */
 #include <ctype.h>
 #include <stdio.h>
@@ -88,6 +88,7 @@ uint32_t GetPrivateProfileInt(const char *section, const char *key, int def, con
 #include <X11/Xatom.h>
 #include <X11/Xutil.h>
 #include <X11/extensions/scrnsaver.h>
+#include <X11/extensions/XRes.h>
 
 static Display *dpy;
 static int (*prev_handler)(Display *, XErrorEvent *);
@@ -128,9 +129,41 @@ static char *get_string(Window w, const char *name)
     return (char *)data;
 }
 
+static int has_wm_state(Window w)
+{
+    Atom type = None;
+    int format;
+    unsigned long count, rest;
+    unsigned char *data = NULL;
+    XGetWindowProperty(dpy, w, XInternAtom(dpy, "WM_STATE", False), 0, 0, False,
+                       AnyPropertyType, &type, &format, &count, &rest, &data);
+    if (data)
+        XFree(data);
+    return type != None;
+}
+
+/* The first window below w, depth first, that carries WM_STATE; None where none does. */
+static Window find_client(Window w)
+{
+    Window root, parent, *children, found = None;
+    unsigned int n, i;
+    if (!XQueryTree(dpy, w, &root, &parent, &children, &n))
+        return None;
+    for (i = 0; i < n && found == None; i++)
+        found = has_wm_state(children[i]) ? children[i] : find_client(children[i]);
+    if (children)
+        XFree(children);
+    return found;
+}
+
+/*
+ * The application's window with the focus: the focus window or its ancestor that carries
+ * WM_STATE, else the client inside the focused top-level window (a window manager's frame),
+ * else that top-level window. The root window is no window.
+ */
 intptr_t GetForegroundWindow(void)
 {
-    Window focus, root, parent, *children;
+    Window focus, root, parent, *children, client;
     unsigned int n;
     int revert;
     if (display() == NULL)
@@ -139,14 +172,18 @@ intptr_t GetForegroundWindow(void)
     if (focus == None || focus == PointerRoot)
         return 0;
     for (;;) {
-        if (!XQueryTree(dpy, focus, &root, &parent, &children, &n))
+        if (!XQueryTree(dpy, focus, &root, &parent, &children, &n) || focus == root)
             return 0;
         if (children)
             XFree(children);
-        if (parent == root || parent == None)
+        if (has_wm_state(focus))
             return (intptr_t)focus;
+        if (parent == root || parent == None)
+            break;
         focus = parent;
     }
+    client = find_client(focus);
+    return (intptr_t)(client != None ? client : focus);
 }
 
 int GetWindowText(intptr_t hwnd, char *buf, int max)
@@ -172,12 +209,16 @@ int GetWindowText(intptr_t hwnd, char *buf, int max)
     return n;
 }
 
+/* The window's process: its _NET_WM_PID, else its X client's from the X-Resource extension. */
 uint32_t GetWindowThreadProcessId(intptr_t hwnd, uint32_t *pid)
 {
     Atom type;
     int format;
     unsigned long count, rest;
     unsigned char *data = NULL;
+    XResClientIdSpec spec;
+    XResClientIdValue *ids = NULL;
+    long n = 0, i;
     *pid = 0;
     if (hwnd == 0 || display() == NULL)
         return 0;
@@ -188,6 +229,18 @@ uint32_t GetWindowThreadProcessId(intptr_t hwnd, uint32_t *pid)
             *pid = (uint32_t)*(unsigned long *)data;
         XFree(data);
     }
+    if (*pid != 0)
+        return *pid;
+    spec.client = (XID)hwnd;
+    spec.mask = XRES_CLIENT_ID_PID_MASK;
+    if (XResQueryClientIds(dpy, 1, &spec, &n, &ids) != Success)
+        return 0;
+    for (i = 0; i < n && *pid == 0; i++) {
+        pid_t p = XResGetClientPid(&ids[i]);
+        if (p > 0)
+            *pid = (uint32_t)p;
+    }
+    XResClientIdsDestroy(n, ids);
     return *pid;
 }
 

@@ -48,7 +48,8 @@ namespace WorkdayTimeline
             // To the right of the recorder's window, or to its left where the screen ends.
             Rectangle area = Screen.GetWorkingArea(watcherRect);
             int left = watcherRect.Right;
-            if (area.Right < left + Width) {
+            if (area.Right < left + Width)
+            {
                 left = watcherRect.Left - Width;
             }
             Location = new Point(left, watcherRect.Top);
@@ -56,12 +57,16 @@ namespace WorkdayTimeline
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            try {
+            try
+            {
                 string category = handler.GetSetting().GetWorkCategory(work);
-                using (WdtDb db = new WdtDb(true)) {
+                using (WdtDb db = new WdtDb(true))
+                {
                     db.InsertMemo(time.Ticks, work, category, -1, appPath, txtMemo.Text);
                 }
-            } catch (Exception ex) {
+            }
+            catch (Exception ex)
+            {
                 DialogUtil.HandleFailure("メモを保存できませんでした。", ex);
                 return;
             }

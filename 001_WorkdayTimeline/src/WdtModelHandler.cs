@@ -53,9 +53,12 @@ namespace WorkdayTimeline
         /// </summary>
         internal void Start(Form form)
         {
-            try {
+            try
+            {
                 Open();
-            } catch (Exception e) {
+            }
+            catch (Exception e)
+            {
                 OnError(e);
                 return;
             }
@@ -76,10 +79,14 @@ namespace WorkdayTimeline
 
         private void Run()
         {
-            while (!disposed) {
-                try {
+            while (!disposed)
+            {
+                try
+                {
                     Update(WindowReader.ReadForeground(), WindowReader.GetIdleSeconds());
-                } catch (Exception e) {
+                }
+                catch (Exception e)
+                {
                     // Recording stops at the first failure, rather than reporting it every second.
                     OnError(e);
                     return;
@@ -92,15 +99,18 @@ namespace WorkdayTimeline
         internal void Update(WindowInfo info, int idleSeconds)
         {
             WdtModelValue changed = null;
-            lock (sync) {
-                if (disposed) {
+            lock (sync)
+            {
+                if (disposed)
+                {
                     return;
                 }
                 // The recorder's own windows are passed over: the last other window stays current.
                 bool windowChanged = info != null && info.processId != ownProcessId
                     && (info.handle != model.handle || info.title != model.title
                         || CutUrl(info.url) != model.url);
-                if (windowChanged) {
+                if (windowChanged)
+                {
                     ChangeWindow(info);
                 }
                 int limit = model.timeDeactive != -1 ? model.timeDeactive : setting.timeDeactive;
@@ -109,7 +119,8 @@ namespace WorkdayTimeline
                 idle = nowIdle;
                 SetActive();
                 // The first poll hands the views the model even where no other window came forward.
-                if (windowChanged || idleChanged || !polled) {
+                if (windowChanged || idleChanged || !polled)
+                {
                     changed = model.Copy();
                 }
                 polled = true;
@@ -128,9 +139,11 @@ namespace WorkdayTimeline
             model.appPath = info.appPath;
             model.url = CutUrl(info.url);
             model.timeDeactive = DictionaryUtil.GetValue(handle2TimeDeactive, info.handle, -1);
-            if (!fixedWork && !IsIgnored()) {
+            if (!fixedWork && !IsIgnored())
+            {
                 string work = FindWork();
-                if (work != null) {
+                if (work != null)
+                {
                     model.work = work;
                 }
             }
@@ -144,7 +157,8 @@ namespace WorkdayTimeline
         private bool IsIgnored()
         {
             List<string> ignoreList = setting.ignoreList;
-            if (ignoreList.Contains(model.appPath)) {
+            if (ignoreList.Contains(model.appPath))
+            {
                 return true;
             }
             return model.url != null
@@ -160,7 +174,8 @@ namespace WorkdayTimeline
             string appName = GetAppName();
             List<string> candidates = new List<string>();
             candidates.Add(DictionaryUtil.GetValue(key2Work, WatchUtil.CreateKey(appName, model.handle)));
-            if (model.url != null) {
+            if (model.url != null)
+            {
                 candidates.Add(DictionaryUtil.GetValue(key2Work, WatchUtil.CreateKey(model.url)));
                 candidates.Add(DictionaryUtil.GetValue(setting.domain2Work, UrlUtil.GetHost(model.url)));
             }
@@ -181,12 +196,15 @@ namespace WorkdayTimeline
         internal static string CutQuery(string url, List<string> queryKeyList)
         {
             int index = url.IndexOf('?');
-            if (index == -1) {
+            if (index == -1)
+            {
                 return url;
             }
             List<string> kept = new List<string>();
-            foreach (string pair in url.Substring(index + 1).Split('&')) {
-                if (queryKeyList.Contains(pair.Split('=')[0])) {
+            foreach (string pair in url.Substring(index + 1).Split('&'))
+            {
+                if (queryKeyList.Contains(pair.Split('=')[0]))
+                {
                     kept.Add(pair);
                 }
             }
@@ -208,7 +226,8 @@ namespace WorkdayTimeline
                 ? new string[] { model.work, setting.GetWorkCategory(model.work), model.appPath }
                 : new string[] { "", "", "" };
             string joined = string.Join("\t", state);
-            if (joined == recorded) {
+            if (joined == recorded)
+            {
                 return;
             }
             recorded = joined;
@@ -217,14 +236,16 @@ namespace WorkdayTimeline
 
         private void RaiseModelChange(WdtModelValue changed)
         {
-            if (changed != null && modelChangeHandler != null) {
+            if (changed != null && modelChangeHandler != null)
+            {
                 modelChangeHandler(changed);
             }
         }
 
         private void OnError(Exception e)
         {
-            if (errorHandler != null) {
+            if (errorHandler != null)
+            {
                 errorHandler(e);
             }
         }
@@ -239,10 +260,12 @@ namespace WorkdayTimeline
             WdtSettingManager.SaveSetting(setting);
             // Goes on with the setting as saved: a category not in the list is "" there.
             setting = WdtSettingManager.GetSetting(true);
-            lock (sync) {
+            lock (sync)
+            {
                 this.setting = new WdtSetting(setting);
             }
-            if (settingChangeHandler != null) {
+            if (settingChangeHandler != null)
+            {
                 settingChangeHandler(setting);
             }
         }
@@ -253,13 +276,16 @@ namespace WorkdayTimeline
         internal void SetWork(string work)
         {
             WdtModelValue changed;
-            lock (sync) {
+            lock (sync)
+            {
                 model.work = work;
-                if (model.handle != IntPtr.Zero) {
+                if (model.handle != IntPtr.Zero)
+                {
                     string appName = GetAppName();
                     RememberWork(WatchUtil.CreateKey(appName, model.handle), work);
                     RememberWork(WatchUtil.CreateKey(appName, model.title), work);
-                    if (model.url != null) {
+                    if (model.url != null)
+                    {
                         RememberWork(WatchUtil.CreateKey(model.url), work);
                     }
                 }
@@ -271,7 +297,8 @@ namespace WorkdayTimeline
 
         private void RememberWork(string key, string work)
         {
-            if (key == "") {
+            if (key == "")
+            {
                 return;
             }
             key2Work[key] = work;
@@ -301,9 +328,11 @@ namespace WorkdayTimeline
         /// <summary>This window's own idle time in seconds (0: never).</summary>
         internal void SetDeactiveTime(WdtModelValue model, int seconds)
         {
-            lock (sync) {
+            lock (sync)
+            {
                 handle2TimeDeactive[model.handle] = seconds;
-                if (this.model.handle == model.handle) {
+                if (this.model.handle == model.handle)
+                {
                     this.model.timeDeactive = seconds;
                 }
             }
@@ -317,7 +346,8 @@ namespace WorkdayTimeline
         internal void SetPause(bool pause)
         {
             WdtModelValue changed;
-            lock (sync) {
+            lock (sync)
+            {
                 this.pause = pause;
                 SetActive();
                 Record();
@@ -329,8 +359,10 @@ namespace WorkdayTimeline
         /// <summary>Records the stop. Called more than once on exit.</summary>
         public void Dispose()
         {
-            lock (sync) {
-                if (disposed || db == null) {
+            lock (sync)
+            {
+                if (disposed || db == null)
+                {
                     disposed = true;
                     return;
                 }

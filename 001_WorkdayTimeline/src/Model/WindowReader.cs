@@ -96,7 +96,8 @@ namespace WorkdayTimeline.Model
         internal static WindowInfo ReadForeground()
         {
             IntPtr handle = GetForegroundWindow();
-            if (handle == IntPtr.Zero) {
+            if (handle == IntPtr.Zero)
+            {
                 return null;
             }
             StringBuilder title = new StringBuilder(1024);
@@ -110,12 +111,16 @@ namespace WorkdayTimeline.Model
 
         private static string GetProcessPath(int processId)
         {
-            if (processId == 0) {
+            if (processId == 0)
+            {
                 return "";
             }
-            try {
+            try
+            {
                 return Process.GetProcessById(processId).MainModule.FileName.ToLower();
-            } catch (Exception) {
+            }
+            catch (Exception)
+            {
                 // The process has ended, or it can't be read.
                 return "";
             }
@@ -126,7 +131,8 @@ namespace WorkdayTimeline.Model
         {
             LASTINPUTINFO info = new LASTINPUTINFO();
             info.cbSize = (uint)Marshal.SizeOf(info);
-            if (!GetLastInputInfo(ref info)) {
+            if (!GetLastInputInfo(ref info))
+            {
                 return 0;
             }
             return (int)((uint)Environment.TickCount - info.dwTime) / 1000;
@@ -139,7 +145,8 @@ namespace WorkdayTimeline.Model
         private static string GetUrl(string service)
         {
             uint inst = 0;
-            if (DdeInitialize(ref inst, callback, APPCMD_CLIENTONLY, 0) != 0) {
+            if (DdeInitialize(ref inst, callback, APPCMD_CLIENTONLY, 0) != 0)
+            {
                 return null;
             }
             IntPtr hszService = DdeCreateStringHandle(inst, service, CP_WINANSI);
@@ -147,10 +154,12 @@ namespace WorkdayTimeline.Model
             IntPtr hszItem = DdeCreateStringHandle(inst, "0xFFFFFFFF", CP_WINANSI);
             string url = null;
             IntPtr conv = DdeConnect(inst, hszService, hszTopic, IntPtr.Zero);
-            if (conv != IntPtr.Zero) {
+            if (conv != IntPtr.Zero)
+            {
                 IntPtr data = DdeClientTransaction(IntPtr.Zero, 0, conv, hszItem, CF_TEXT,
                     XTYP_REQUEST, 1000, IntPtr.Zero);
-                if (data != IntPtr.Zero) {
+                if (data != IntPtr.Zero)
+                {
                     byte[] bytes = new byte[DdeGetData(data, null, 0, 0)];
                     DdeGetData(data, bytes, (uint)bytes.Length, 0);
                     DdeFreeDataHandle(data);
@@ -168,7 +177,8 @@ namespace WorkdayTimeline.Model
         /// <summary>The first field of the answer "url","title",...</summary>
         private static string ParseWindowInfo(string answer)
         {
-            if (!answer.StartsWith("\"")) {
+            if (!answer.StartsWith("\""))
+            {
                 return null;
             }
             int end = answer.IndexOf('"', 1);

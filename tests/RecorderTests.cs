@@ -298,7 +298,7 @@ namespace WorkdayTimeline.Tests
             for (int i = 0; i < 150 && window == ""; i++) {
                 Application.DoEvents();
                 Thread.Sleep(100);
-                window = Run("xdotool", "search --name " + title).Trim();
+                window = Run("xdotool", "search --onlyvisible --name " + title).Trim();
             }
             return window;
         }

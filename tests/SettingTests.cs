@@ -59,8 +59,9 @@ namespace WorkdayTimeline.Tests
             Assert.Equal("a.exe", noVersion[0]);
             Assert.Contains(@"http://www.google.co.jp/webhp?", noVersion);
 
-            // Ordinal comparison puts 1.0.9 after 1.0.13: nothing is added.
-            Assert.Equal(new[] { "a.exe" }, LoadIgnoreListOf("1.0.9", "a.exe"));
+            // 1.0.9 comes before 1.0.13 and gets them too; a later version gets nothing.
+            Assert.Contains(@"http://www.google.co.jp/webhp?", LoadIgnoreListOf("1.0.9", "a.exe"));
+            Assert.Equal(new[] { "a.exe" }, LoadIgnoreListOf("1.0.14", "a.exe"));
 
             // Exactly 1.0.13: the bare host gives way to the three prefixes, each once.
             List<string> v13 = LoadIgnoreListOf("1.0.13", "www.google.co.jp",

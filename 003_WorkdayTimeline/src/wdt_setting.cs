@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Drawing;
@@ -400,7 +401,7 @@ namespace WorkdayTimeline
         public static WdtIni GetIni()
         {
             try {
-                return new WdtIni(FILE_INI);
+                return new WdtIni(Path.GetFullPath(FILE_INI));
             } catch {
                 return new WdtIni();
             }
@@ -428,12 +429,12 @@ namespace WorkdayTimeline
             if (cache.categoryList.Count == 0) {
                 cache.categoryList.AddRange(Setting.CreateDefault().categoryList);
             }
-            // Version strings are compared ordinally, character by character, so "1.0.9" sorts
-            // after "1.0.13" and a file saved as 1.0.9 skips this branch; a file with no version,
-            // or one saved as 1.0.10 to 1.0.12, gets the default ignore entries appended to
+            // Versions are compared by number, so "1.0.9" comes before "1.0.13"; a file with no
+            // version, or one saved before 1.0.13, gets the default ignore entries appended to
             // whatever it already holds.
+            Version version;
             if (cache.version == null
-                || cache.version.CompareTo("1.0.13") < 0)
+                || (Version.TryParse(cache.version, out version) && version < new Version(1, 0, 13)))
             {
                 cache.ignoreList.AddRange(Setting.CreateDefault().ignoreList);
             }

@@ -16,11 +16,12 @@
 
 #ifdef KERNEL32
 
-/* Finds key in [section] of the INI file; copies its value into value (size bytes). */
+/* Finds key in [section] of the INI file; copies its value into value (size bytes). As with the
+ * API, a name without a full path is looked for in the Windows directory, which has none here. */
 static int find_profile(const char *section, const char *key, const char *path,
                         char *value, size_t size)
 {
-    FILE *f = fopen(path, "r");
+    FILE *f = path[0] == '/' ? fopen(path, "r") : NULL;
     char line[4096];
     int in_section = 0, found = 0;
     if (f == NULL)

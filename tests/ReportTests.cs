@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using KfUtil;
@@ -71,6 +73,17 @@ namespace WorkdayTimeline.Tests
                 DataGridView apps = Find<DataGridView>(form, "dgvApp1");
                 Assert.Equal(4, apps.Rows.Count);
 
+                // A double click on the graph is a time of the drawn span, though the pickers moved.
+                Find<DateTimePicker>(form, "dtpStart").Value = DAY.AddDays(-5);
+                graph.Refresh();
+                Rectangle area = graph.Inner.PlotAreaBoundingBoxCache;
+                typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(graph, new object[] { new MouseEventArgs(MouseButtons.Left, 2, area.X, area.Y, 0) });
+                using (MemoCreate memo = Application.OpenForms.OfType<MemoCreate>().Single()) {
+                    Assert.Equal(DAY, memo.Time);
+                }
+                Find<DateTimePicker>(form, "dtpStart").Value = DAY;
+
                 Find<Button>(form, "btnPrev").PerformClick();
                 Assert.Equal(DAY.AddDays(-1), Find<DateTimePicker>(form, "dtpStart").Value.Date);
                 Assert.Empty(graph.Drawables);
@@ -90,6 +103,13 @@ namespace WorkdayTimeline.Tests
                 form.Show();
                 Assert.Equal(new Point(120, 80), form.Location);
             }
+        }
+
+        [Fact]
+        public void UnreadableSettingClosesTheReportAfterTheError()
+        {
+            File.WriteAllText("wdt_setting.xml", "<broken");
+            Assert.Equal(1, ClosesAfterTheErrors(() => new WdtReport()));
         }
 
         [Fact]

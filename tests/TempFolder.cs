@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,6 +21,29 @@ namespace WorkdayTimeline.Tests
         {
             Directory.CreateDirectory(folder);
             Directory.SetCurrentDirectory(folder);
+        }
+
+        /// <summary>
+        /// Makes and shows a form while a timer closes each error dialog; the form must have
+        /// closed itself. Gives the number of dialogs.
+        /// </summary>
+        protected static int ClosesAfterTheErrors(Func<Form> create)
+        {
+            int errors = 0;
+            using (Timer ok = new Timer { Interval = 200 }) {
+                ok.Tick += delegate {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Text == "エラー").ToList()) {
+                        errors++;
+                        dialog.Close();
+                    }
+                };
+                ok.Start();
+                using (Form form = create()) {
+                    form.Show();
+                    Assert.True(form.IsDisposed);
+                }
+            }
+            return errors;
         }
 
         public virtual void Dispose()

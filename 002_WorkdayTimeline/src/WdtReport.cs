@@ -69,6 +69,13 @@ namespace WorkdayTimeline
          */
         private void WdtGraph_Load(object sender, EventArgs e)
         {
+            // The settings could not be read (the constructor showed why): the report closes.
+            if (cond == null)
+            {
+                Close();
+                return;
+            }
+
             WdtSettingGraph settingGraph = WdtSettingManager.GetSettingGraph(true);
 
             // 画面から見えなくなる極端な値はクリップする
@@ -353,6 +360,8 @@ namespace WorkdayTimeline
             // graph.
             PointF point = new PointF(size.Width - 100, size.Height - 40);
             e.Graphics.DrawString(str, drawFont, drawBrush, point);
+            drawFont.Dispose();
+            drawBrush.Dispose();
         }
 
         /*
@@ -377,9 +386,9 @@ namespace WorkdayTimeline
             }
 
             // 横軸の時刻値をつくる
-            long timeF = cond.timeStart.Ticks;
-            long timeT = cond.timeEnd.Ticks;
-            long gap = cond.interval;
+            long timeF = drawModel.cond.timeStart.Ticks;
+            long timeT = drawModel.cond.timeEnd.Ticks;
+            long gap = drawModel.cond.interval;
             // Maps the click's pixel column onto the time axis: the left plot edge is timeStart
             // and the right edge is the last step, timeEnd minus one interval, because the
             // timeline has no point at timeEnd itself. Multiplying before dividing keeps the

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using KfUtil;
@@ -248,6 +249,26 @@ namespace WorkdayTimeline.Tests
                 ((Button)ignore.Controls[2]).PerformClick();
             }
             Assert.DoesNotContain("/usr/bin/ignored", WdtSettingManager.GetSetting(false).ignoreList);
+        }
+
+        [Fact]
+        public void UnreadableSettingClosesTheRecorderAfterTheError()
+        {
+            File.WriteAllText("wdt_setting.xml", "<broken");
+            typeof(WdtSettingManager).GetField("cache", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            List<Exception> thrown = new List<Exception>();
+            ThreadExceptionEventHandler onThrow = (sender, e) => thrown.Add(e.Exception);
+            Application.ThreadException += onThrow;
+            try {
+                Assert.NotEqual(0, ClosesAfterTheErrors(() => new ViewWatcher()));
+            } finally {
+                Application.ThreadException -= onThrow;
+                foreach (string name in new[] { "errorHandler", "modelChangeHandler", "settingChangeHandler" }) {
+                    typeof(WdtModelHandler).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                        .SetValue(WdtModelHandler.GetInstance(), null);
+                }
+            }
+            Assert.Empty(thrown);
         }
 
         [Fact]

@@ -196,6 +196,7 @@ namespace WorkdayTimeline
             {
                 KfUtil.DialogUtil.HandleFailure("起動に失敗しました。", ex);
             }
+            proc.Dispose();
 
             this.Hide();
         }

@@ -65,6 +65,11 @@ namespace WorkdayTimeline
             handler.Start(this);
 
             WdtSetting s = GetSetting();
+            if (s == null)
+            {
+                Close();
+                return;
+            }
             // Must run before SetInitialPosition, which reads this.setting; it also fills the work
             // list on first use.
             settingChangeHandler(s);
@@ -533,7 +538,9 @@ namespace WorkdayTimeline
                 icon_SetStyle(lblFixCategory, true);
             }
 
+            byUser = false;
             UpdateCbWork();
+            byUser = true;
         }
 
         private void lblExit_Click(object sender, EventArgs e)

@@ -412,8 +412,8 @@ namespace WorkdayTimeline
 			Rectangle workingArea = Screen.GetWorkingArea(base.Location);
 			int width = workingArea.Width;
 			int height = Screen.GetWorkingArea(base.Location).Height;
-			base.Left = (width - base.Width) / 2;
-			base.Top = (height - base.Height) / 2;
+			base.Left = workingArea.Left + (width - base.Width) / 2;
+			base.Top = workingArea.Top + (height - base.Height) / 2;
 		}
 
 		private void btnIgnoreList_Click(object sender, EventArgs e)
@@ -468,7 +468,7 @@ namespace WorkdayTimeline
 		{
 			this.chIgnoreApp.Checked = (this.chIgnoreApp.Enabled && setting.ignoreList.Contains(this.model.appPath));
 			this.chIgnoreUrl.Checked = (this.chIgnoreUrl.Enabled && setting.ignoreList.Contains(this.url));
-			this.chIgnoreDomain.Checked = (this.chIgnoreUrl.Enabled && setting.ignoreList.Contains(this.domain));
+			this.chIgnoreDomain.Checked = (this.chIgnoreDomain.Enabled && setting.ignoreList.Contains(this.domain));
 		}
 
 		/// <summary>

@@ -380,14 +380,13 @@ namespace WorkdayTimeline
             int x = Cursor.Position.X;
             int y = Cursor.Position.Y;
 
-            int menuWidth = Screen.GetWorkingArea(this).Width;
-            int menuHeight = Screen.GetWorkingArea(this).Height;
+            int areaWidth = Screen.GetWorkingArea(this).Width;
             int viewWidth = viewTrayMenu.Width;
             int viewHeight = viewTrayMenu.Height;
             // The menu is kept inside the right edge of the working area. It opens 4 pixels above
             // the cursor if it fits there, otherwise at the cursor. For example, a cursor y of
             // 1000 and a menu height of 200 give y2 = 796.
-            int x2 = Math.Min(x, menuWidth - viewWidth);
+            int x2 = Math.Min(x, areaWidth - viewWidth);
             int y2 = y - viewHeight - 4 > 0 ? y - viewHeight - 4 : y;
 
             viewTrayMenu.Show();

@@ -18,7 +18,7 @@ namespace WorkdayTimeline
 
 		private GroupBox grCurrent;
 
-		private Label ｌｂｌWork;
+		private Label lblWork;
 
 		private Label lblDomain;
 
@@ -62,7 +62,7 @@ namespace WorkdayTimeline
 
 		private GroupBox grUnuse;
 
-		private GroupBox groupBox1;
+		private GroupBox grIgnore;
 
 		private Button btnIgnoreList;
 
@@ -138,7 +138,7 @@ namespace WorkdayTimeline
 			this.txtApplication = new TextBox();
 			this.txtDomain = new TextBox();
 			this.txtWork = new TextBox();
-			this.ｌｂｌWork = new Label();
+			this.lblWork = new Label();
 			this.lblDomain = new Label();
 			this.lblApplication = new Label();
 			this.lblUnuse = new Label();
@@ -147,7 +147,7 @@ namespace WorkdayTimeline
 			this.btnOk = new Button();
 			this.btnCancel = new Button();
 			this.pnlMain = new Panel();
-			this.groupBox1 = new GroupBox();
+			this.grIgnore = new GroupBox();
 			this.btnIgnoreList = new Button();
 			this.chIgnoreApp = new CheckBox();
 			this.chIgnoreUrl = new CheckBox();
@@ -160,7 +160,7 @@ namespace WorkdayTimeline
 			this.pnlTable.SuspendLayout();
 			this.pnlFooter.SuspendLayout();
 			this.pnlMain.SuspendLayout();
-			this.groupBox1.SuspendLayout();
+			this.grIgnore.SuspendLayout();
 			this.grUnuse.SuspendLayout();
 			base.SuspendLayout();
 			this.grCurrent.Controls.Add(this.txtUrl);
@@ -169,7 +169,7 @@ namespace WorkdayTimeline
 			this.grCurrent.Controls.Add(this.txtApplication);
 			this.grCurrent.Controls.Add(this.txtDomain);
 			this.grCurrent.Controls.Add(this.txtWork);
-			this.grCurrent.Controls.Add(this.ｌｂｌWork);
+			this.grCurrent.Controls.Add(this.lblWork);
 			this.grCurrent.Controls.Add(this.lblDomain);
 			this.grCurrent.Controls.Add(this.lblApplication);
 			this.grCurrent.Location = new Point(12, 7);
@@ -220,13 +220,13 @@ namespace WorkdayTimeline
 			this.txtWork.Size = new Size(198, 19);
 			this.txtWork.TabIndex = 3;
 			this.txtWork.TabStop = false;
-			this.ｌｂｌWork.AutoSize = true;
-			this.ｌｂｌWork.Location = new Point(15, 22);
-			this.ｌｂｌWork.Margin = new Padding(2, 0, 2, 0);
-			this.ｌｂｌWork.Name = "ｌｂｌWork";
-			this.ｌｂｌWork.Size = new Size(29, 12);
-			this.ｌｂｌWork.TabIndex = 2;
-			this.ｌｂｌWork.Text = "作業";
+			this.lblWork.AutoSize = true;
+			this.lblWork.Location = new Point(15, 22);
+			this.lblWork.Margin = new Padding(2, 0, 2, 0);
+			this.lblWork.Name = "lblWork";
+			this.lblWork.Size = new Size(29, 12);
+			this.lblWork.TabIndex = 2;
+			this.lblWork.Text = "作業";
 			this.lblDomain.AutoSize = true;
 			this.lblDomain.Location = new Point(15, 91);
 			this.lblDomain.Margin = new Padding(2, 0, 2, 0);
@@ -289,7 +289,7 @@ namespace WorkdayTimeline
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.UseVisualStyleBackColor = true;
 			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-			this.pnlMain.Controls.Add(this.groupBox1);
+			this.pnlMain.Controls.Add(this.grIgnore);
 			this.pnlMain.Controls.Add(this.grUnuse);
 			this.pnlMain.Controls.Add(this.grCurrent);
 			this.pnlMain.Controls.Add(this.chDomain);
@@ -299,16 +299,16 @@ namespace WorkdayTimeline
 			this.pnlMain.Name = "pnlMain";
 			this.pnlMain.Size = new Size(331, 383);
 			this.pnlMain.TabIndex = 0;
-			this.groupBox1.Controls.Add(this.btnIgnoreList);
-			this.groupBox1.Controls.Add(this.chIgnoreApp);
-			this.groupBox1.Controls.Add(this.chIgnoreUrl);
-			this.groupBox1.Controls.Add(this.chIgnoreDomain);
-			this.groupBox1.Location = new Point(12, 174);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new Size(302, 118);
-			this.groupBox1.TabIndex = 2;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "作業自動割り当ての除外";
+			this.grIgnore.Controls.Add(this.btnIgnoreList);
+			this.grIgnore.Controls.Add(this.chIgnoreApp);
+			this.grIgnore.Controls.Add(this.chIgnoreUrl);
+			this.grIgnore.Controls.Add(this.chIgnoreDomain);
+			this.grIgnore.Location = new Point(12, 174);
+			this.grIgnore.Name = "grIgnore";
+			this.grIgnore.Size = new Size(302, 118);
+			this.grIgnore.TabIndex = 2;
+			this.grIgnore.TabStop = false;
+			this.grIgnore.Text = "作業自動割り当ての除外";
 			this.btnIgnoreList.AutoSize = true;
 			this.btnIgnoreList.Image = (Image)resources.GetObject("btnIgnoreList.Image");
 			this.btnIgnoreList.ImageAlign = ContentAlignment.MiddleLeft;
@@ -396,8 +396,8 @@ namespace WorkdayTimeline
 			this.pnlFooter.PerformLayout();
 			this.pnlMain.ResumeLayout(false);
 			this.pnlMain.PerformLayout();
-			this.groupBox1.ResumeLayout(false);
-			this.groupBox1.PerformLayout();
+			this.grIgnore.ResumeLayout(false);
+			this.grIgnore.PerformLayout();
 			this.grUnuse.ResumeLayout(false);
 			this.grUnuse.PerformLayout();
 			base.ResumeLayout(false);
@@ -411,7 +411,7 @@ namespace WorkdayTimeline
 		{
 			Rectangle workingArea = Screen.GetWorkingArea(base.Location);
 			int width = workingArea.Width;
-			int height = Screen.GetWorkingArea(base.Location).Height;
+			int height = workingArea.Height;
 			base.Left = workingArea.Left + (width - base.Width) / 2;
 			base.Top = workingArea.Top + (height - base.Height) / 2;
 		}
@@ -477,26 +477,25 @@ namespace WorkdayTimeline
 		/// </summary>
 		private void InitComboBox(ComboBox comboBox, int timeDeactive)
 		{
-			foreach (int num in this.TIME_DEACTIVE_LIST)
+			foreach (int seconds in this.TIME_DEACTIVE_LIST)
 			{
-				comboBox.Items.Add(num + "秒");
+				comboBox.Items.Add(seconds + "秒");
 			}
 			comboBox.Items.Add("検出しない");
-			int num2 = -1;
-			for (int j = 0; j < this.TIME_DEACTIVE_LIST.Length; j++)
+			int index = -1;
+			for (int i = 0; i < this.TIME_DEACTIVE_LIST.Length; i++)
 			{
-				int num3 = this.TIME_DEACTIVE_LIST[j];
-				if (timeDeactive <= num3)
+				if (timeDeactive <= this.TIME_DEACTIVE_LIST[i])
 				{
-					num2 = j;
+					index = i;
 					break;
 				}
 			}
-			if (num2 == -1 || timeDeactive == 0)
+			if (index == -1 || timeDeactive == 0)
 			{
-				num2 = comboBox.Items.Count - 1;
+				index = comboBox.Items.Count - 1;
 			}
-			comboBox.SelectedIndex = num2;
+			comboBox.SelectedIndex = index;
 		}
 
 		private int GetSelectedTimeDeactive()

@@ -87,7 +87,7 @@ namespace WorkdayTimeline
 
             Rectangle rect = Screen.GetWorkingArea(this);
             w = rect.Width;
-            h = (Screen.GetWorkingArea(this)).Height;
+            h = rect.Height;
             if (w < x)
             {
                 // A saved position beyond the working area is moved so the right or bottom edge
@@ -616,10 +616,9 @@ namespace WorkdayTimeline
                 List<float> dTimeList = workData.GetTimeListAsSecondF();
                 foreach (float dTime in dTimeList)
                 {
-                    float dSecond = (float)dTime;
                     // 1つ目は作業名の次に出力するので
                     sbFileData.Append(",");
-                    sbFileData.Append("" + dSecond);
+                    sbFileData.Append("" + dTime);
                 }
             }
 
@@ -631,11 +630,11 @@ namespace WorkdayTimeline
             {
                 string fileName = saveFileDialog.FileName;
                 //csvファイルの生成
-                using (StreamWriter sw1 = new System.IO.StreamWriter(
+                using (StreamWriter writer = new System.IO.StreamWriter(
                         fileName, false, enc))
                 {
                     // An existing file is overwritten, not appended to.
-                    sw1.Write(sbFileData.ToString());
+                    writer.Write(sbFileData.ToString());
                 }
             }
         }
@@ -821,7 +820,7 @@ namespace WorkdayTimeline
                 else
                 {
                     // つくべき場所がわかっているのでそれを使う。
-                    value = (int)(cond.interval / 10000000) * memoData.memo.position / 100;
+                    value = (int)(cond.interval / TimeSpan.TicksPerSecond) * memoData.memo.position / 100;
                 }
                 valueList.Add(value);
 

@@ -103,7 +103,7 @@ namespace WorkdayTimeline
                 long time = DictionaryUtil.GetValue(index2Time, index, 0L);
                 // Ticks are 100 ns, so 10,000,000 ticks make one second. Integer division drops
                 // the part below a second, so 25,000,000 ticks become 2.
-                result.Add(( int )(time / (1000 * 1000 * 10)));
+                result.Add(( int )(time / TimeSpan.TicksPerSecond));
             }
             this.timeListCache = result;
             return result;
@@ -121,7 +121,7 @@ namespace WorkdayTimeline
                 // Read as double so the float list keeps the part below a second, for example
                 // 25,000,000 ticks become 2.5.
                 double time = DictionaryUtil.GetValue(index2Time, index, 0L);
-                result.Add(( float )(time / (1000 * 1000 * 10)));
+                result.Add(( float )(time / TimeSpan.TicksPerSecond));
             }
             this.timeListFCache = result;
             return result;

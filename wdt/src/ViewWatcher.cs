@@ -117,8 +117,9 @@ namespace WorkdayTimeline
             int x = setting.viewPosition.X;
             int y = setting.viewPosition.Y;
 
-            int width = Screen.GetWorkingArea(this).Width;
-            int height = Screen.GetWorkingArea(this).Height;
+            Rectangle workingArea = Screen.GetWorkingArea(this);
+            int width = workingArea.Width;
+            int height = workingArea.Height;
 
             // Only a position past the right or bottom edge is pulled back. With a working-area
             // width of 1920, x = 2000 and Width = 141, x becomes 1779.

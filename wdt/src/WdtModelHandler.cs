@@ -87,8 +87,12 @@ namespace WorkdayTimeline
                 }
                 catch (Exception e)
                 {
-                    // Recording stops at the first failure, rather than reporting it every second.
-                    OnError(e);
+                    // Recording stops at the first failure, rather than reporting it every second;
+                    // one after Dispose (the thread aborted as the program ends) is not reported.
+                    if (!disposed)
+                    {
+                        OnError(e);
+                    }
                     return;
                 }
                 Thread.Sleep(1000);

@@ -241,14 +241,18 @@ namespace WorkdayTimeline.Tests
                 Assert.Equal("memo", stored.memo);
             }
 
+            saved.ignoreList.Clear();
+            saved.ignoreList.AddRange(new[] { "a", "http://x/", "news.example.com", "a" });
+            WdtSettingManager.SaveSetting(saved);
             using (ViewIgnoreList ignore = new ViewIgnoreList()) {
                 ignore.Show();
                 ListBox list = (ListBox)ignore.Controls[0];
-                list.SelectedItem = "/usr/bin/ignored";
+                list.SetSelected(2, true);
+                list.SetSelected(3, true);
                 ((Button)ignore.Controls[1]).PerformClick();
                 ((Button)ignore.Controls[2]).PerformClick();
             }
-            Assert.DoesNotContain("/usr/bin/ignored", WdtSettingManager.GetSetting(false).ignoreList);
+            Assert.Equal(new[] { "a", "http://x/" }, WdtSettingManager.GetSetting(false).ignoreList);
         }
 
         [Fact]
